@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class EnemyHealthBar : MonoBehaviour
+{
+	public static EnemyHealthBar instance;
+
+	[HideInInspector]
+	public Slider slider;
+
+	void Awake ()
+	{
+		instance = this;
+		// Taken in Awake so SetValue works from other objects' Start. Slider clamps the value to
+		// its own range.
+		slider = GetComponent<Slider> ();
+	}
+
+	public void SetValue (float value)
+	{
+		slider.value = value;
+	}
+}
