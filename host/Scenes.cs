@@ -526,6 +526,7 @@ public static class Scenes
 			g.tag = tag;
 		if (parent != null)
 			g.transform.parent = parent.transform;
+		g.transform.localRotation = Quaternion.identity;
 		g.transform.position = new Vector3(x, y, 0);
 		g.SetActive(active);
 		return g;

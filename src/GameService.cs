@@ -73,7 +73,8 @@ public class GameService : BaseIOSFeaturePreview {
 	}
 
 	/// <summary>
-	/// An empty probe result means no connection. Any non-empty result counts as connected.
+	/// An empty probe result, or a page without "schema.org/WebPage" (a redirect or login page),
+	/// means no connection.
 	/// </summary>
 	public bool CheckConnection() {
 		string htmlText = GetHtmlFromUri("http://google.com");
@@ -82,7 +83,7 @@ public class GameService : BaseIOSFeaturePreview {
 			return false;
 		} else if (!htmlText.Contains("schema.org/WebPage"))
 		{
-			return true;
+			return false;
 		}
 		return true;
 	}

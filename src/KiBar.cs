@@ -177,10 +177,10 @@ public class KiBar : MonoBehaviour
 			// entries.
 			currentSpeed = speedOfType123 [currentIndexInType];
 
-			// Adds 0.4 for scores 11 to 19 and 0.7 from 21 up.
+			// Adds 0.4 for scores 11 to 19 and 0.7 from 20 up.
 			if (currentScore > 10 && currentScore < 20)
 				currentSpeed += 0.4f;
-			else if (currentScore > 20)
+			else if (currentScore >= 20)
 				currentSpeed += 0.7f;
 
 			targetPart.transform.localScale = new Vector2 (1f, targetPart.transform.localScale.y);
