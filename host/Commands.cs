@@ -54,10 +54,9 @@ public static class Commands
 					break;
 				}
 				if (words.Length > 3)
-					target.SendMessage(words[2], int.TryParse(words[3], out int number) ? number : words[3]);
+					Engine.Step(() => target.SendMessage(words[2], int.TryParse(words[3], out int number) ? number : words[3]));
 				else
-					target.SendMessage(words[2]);
-				Engine.Step();
+					Engine.Step(() => target.SendMessage(words[2]));
 				break;
 			case "set":
 				PlayerPrefs.SetInt(words[1], int.Parse(words[2]));

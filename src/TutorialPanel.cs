@@ -40,10 +40,11 @@ public class TutorialPanel : MonoBehaviour {
 		{
 			AdmobManager.Instance.ShowBanner();
 			Application.LoadLevel(0);
+			return;
 		}
 		
 		// Runs every frame after the Escape check, so the banner stays hidden while this panel is
-		// active.
+		// active and is left shown when it closes.
 		AdmobManager.Instance.HideBanner();
 	}
 

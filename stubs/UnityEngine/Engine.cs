@@ -119,7 +119,11 @@ namespace UnityEngine
 			Step();
 		}
 
-		public static void Step()
+		/// <summary>
+		/// Runs one frame; a button press, when given, runs after the behaviours' Update, as the
+		/// UI's event system does.
+		/// </summary>
+		public static void Step(Action press = null)
 		{
 			frame++;
 			time += FrameStep * Time.timeScale;
@@ -133,6 +137,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live)
 				if (b.started && Alive(b))
 					Call(b, "Update", null, false);
+			if (press != null)
+				press();
 
 			foreach (Routine r in routines.ToArray())
 				if (!r.stopped && frame >= r.frame && time + 1e-6 >= r.time && !Advance(r))
