@@ -1,0 +1,148 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules and error paths the jobs rest on.
+/// </summary>
+public class RuleTests : Play
+{
+	[Fact]
+	public void KiBarTakesTapsOnlyInsideItsBandWhilePlaying()
+	{
+		Fight(0);
+		Run("tap 640 102", "tap 640 576");
+		Assert.True(KiBar.instance.canClick);
+		Run("key escape", "tap 640 300", "key escape");
+		Assert.True(KiBar.instance.canClick);
+		Run("tap 640 103");
+		Assert.False(KiBar.instance.canClick);
+	}
+
+	[Fact]
+	public void MarkerThatOnlyTouchesTheTargetMisses()
+	{
+		Fight(0);
+		GameObject marker = KiBar.instance.movingPart;
+		marker.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
+		Assert.Equal(-0.5f, KiBar.instance.targetPart.GetComponent<BoxCollider2D>().bounds.min.x);
+		marker.transform.position = new Vector3(-1f, 3.5f, 0);
+		Run("tap 640 300");
+		Assert.Equal("MissText", Result());
+
+		Game.NextRound();
+		float left = KiBar.instance.targetPart.GetComponent<BoxCollider2D>().bounds.min.x;
+		marker.transform.position = new Vector3(left - 0.45f, 3.5f, 0);
+		Run("tap 640 300");
+		Assert.Equal("AttackText", Result());
+	}
+
+	[Fact]
+	public void TypeOneMarkerGainsSpeedFromScoresElevenAndTwenty()
+	{
+		Fight(0);
+		KiBar bar = KiBar.instance;
+		int[] scores = { 10, 19, 20 };
+		float[] bonus = { 0, 0.4f, 0.7f };
+		for (int i = 0; i < scores.Length; i++)
+		{
+			bar.currentType = 1;
+			bar.currentRound = 0;
+			bar.currentIndexInType = 0;
+			Game.score = scores[i];
+			bar.ResetKiBar();
+			Assert.Equal(bar.speedOfType123[0] + bonus[i], bar.currentSpeed, 3);
+		}
+	}
+
+	[Fact]
+	public void WrongArrowEndsTheDefendRoundAtOnceAndACentreTapIsIgnored()
+	{
+		Fight(1);
+		Game.mode = GameController.MODE_DEF;
+		Game.NextRound();
+		Until(() => Game.movelist.activeSelf);
+		MoveListController list = MoveListController.instance;
+		Run("tap 640 360");
+		Assert.Equal(0, list.currentStep);
+		Assert.True(list.canPress);
+		Run(list.arrows[0].currentDirection == "right" ? "tap 320 360" : "tap 960 360");
+		Assert.Equal("FailText", Result());
+		Assert.Equal("ArrowWrong", list.arrows[0].currentSprite.sprite.name);
+		Assert.False(list.canPress);
+		Assert.False(list.bossCounter.activeSelf);
+		Until(() => Hero.health < 100);
+	}
+
+	[Fact]
+	public void CountdownRunsOutAsAFailureAndSpeedsUpNextRound()
+	{
+		Fight(1);
+		Game.mode = GameController.MODE_DEF;
+		Game.NextRound();
+		Until(() => Game.movelist.activeSelf);
+		DefendCounter counter = MoveListController.instance.bossCounter.GetComponent<DefendCounter>();
+		Assert.Equal(0.2f, counter.speed);
+		Run("wait 4.9");
+		Assert.True(counter.gameObject.activeSelf);
+		Run("wait 0.2");
+		Assert.False(counter.gameObject.activeSelf);
+		Assert.Equal("FailText", Result());
+
+		Until(() => Game.kibar.activeSelf);
+		Game.mode = GameController.MODE_DEF;
+		Game.NextRound();
+		Until(() => Game.movelist.activeSelf);
+		Assert.Equal(0.3f, counter.speed);
+	}
+
+	[Fact]
+	public void DefendingHeroTakesNoDamageAndASecondLethalHitDoesNotDieTwice()
+	{
+		Fight(0);
+		Hero.StartCoroutine("Defend");
+		Hero.gameObject.SendMessage("GetDamage", 30f);
+		Assert.Equal(100, Hero.health);
+		Run("wait 3.1");
+		Hero.gameObject.SendMessage("GetDamage", 100f);
+		Hero.gameObject.SendMessage("GetDamage", 100f);
+		Assert.Equal(-6f, Hero.rig2d.velocity.x, 3);
+		Run("wait 2.1");
+		Assert.Single(Regex.Matches(Printed, "from Playing to GameOver"));
+	}
+
+	[Fact]
+	public void BlockedLethalHitKillsWithoutACounter()
+	{
+		Fight(1);
+		var blocker = (DefendEnemy)Enemy;
+		blocker.percentUseSpecial = blocker.percentCounter = 1;
+		blocker.gameObject.SendMessage("GetDamage", 200f);
+		Assert.Equal("Die", blocker.animator.currentState);
+		Assert.Equal(GameController.MODE_ATK, Game.mode);
+	}
+
+	[Fact]
+	public void GameOverKeepsAHigherBest()
+	{
+		Run("set HiScore 5", "scene 1", "wait 0.1");
+		Game.IncreaseScore();
+		Game.GSM.SetGameState(GameState.GameOver);
+		Assert.Equal("5", Game.gameover_hiscore_txt.text);
+		PlayerPrefs.path = prefs;
+		Assert.Equal(5, PlayerPrefs.GetInt("HiScore"));
+	}
+
+	[Fact]
+	public void ProbeFailsOnAPageWithoutTheMarkerAnErrorOrNoNetwork()
+	{
+		GameService service = GameService.Instance;
+		bool connected = true;
+		Serve("200 OK", "<html><body>Sign in to use this network</body></html>", () => connected = service.CheckConnection());
+		Assert.False(connected);
+		string html = null;
+		Serve("404 Not Found", JobTests.Page, () => html = service.GetHtmlFromUri("http://probe.test/"));
+		Assert.Equal("", html);
+		Assert.Equal("", service.GetHtmlFromUri("http://probe.test/"));
+	}
+}
