@@ -112,6 +112,20 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void HeroWithADetectorVanishesFromAnEnemySkill()
+	{
+		Run("set currentPlayer 1");
+		Fight(0);
+		Hero.GetComponent<PlayerDefendDetector>().percentUseSpecial = 1;
+		Run("key D");
+		Until(() => Hero.tag == "Teleporting");
+		Assert.Equal("Vanish", Hero.animator.currentState);
+		Until(() => Hero.tag == "Player");
+		Run("wait 1");
+		Assert.Equal(100, Hero.health);
+	}
+
+	[Fact]
 	public void BlockedLethalHitKillsWithoutACounter()
 	{
 		Fight(1);

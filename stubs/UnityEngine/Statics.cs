@@ -145,11 +145,13 @@ namespace UnityEngine
 		/// <summary>
 		/// Loads at the end of the frame.
 		/// </summary>
+		[Obsolete("Use SceneManager.LoadScene")]
 		public static void LoadLevel(int index)
 		{
 			Engine.RequestScene(index);
 		}
 
+		[Obsolete("Use SceneManager.GetActiveScene")]
 		public static int loadedLevel
 		{
 			get { return Engine.loadedScene; }
