@@ -53,10 +53,13 @@ public static class Commands
 					Console.WriteLine("no object " + words[1]);
 					break;
 				}
-				if (words.Length > 3)
-					Engine.Step(() => target.SendMessage(words[2], int.TryParse(words[3], out int number) ? number : words[3]));
-				else
-					Engine.Step(() => target.SendMessage(words[2]));
+				Engine.Step(() =>
+				{
+					if (words.Length > 3)
+						target.SendMessage(words[2], int.TryParse(words[3], out int number) ? number : words[3]);
+					else
+						target.SendMessage(words[2]);
+				});
 				break;
 			case "set":
 				PlayerPrefs.SetInt(words[1], int.Parse(words[2]));
@@ -96,12 +99,12 @@ public static class Commands
 		Console.WriteLine("scene " + Application.loadedLevel + state + ", time scale " + Show(Time.timeScale));
 		foreach (GameObject g in shown)
 		{
-			if (g.GetComponent<Text>() != null)
-				Console.WriteLine("text " + g.name + ": " + g.GetComponent<Text>().text);
-			if (g.GetComponent<Slider>() != null)
-				Console.WriteLine("slider " + g.name + ": " + Show(g.GetComponent<Slider>().value));
-			if (g.GetComponent<Animator>() != null && g.GetComponent<Animator>().currentState != null)
-				Console.WriteLine("anim " + g.name + ": " + g.GetComponent<Animator>().currentState);
+			if (g.GetComponent<Text>() is Text text)
+				Console.WriteLine("text " + g.name + ": " + text.text);
+			if (g.GetComponent<Slider>() is Slider slider)
+				Console.WriteLine("slider " + g.name + ": " + Show(slider.value));
+			if (g.GetComponent<Animator>() is Animator animator && animator.currentState != null)
+				Console.WriteLine("anim " + g.name + ": " + animator.currentState);
 		}
 		if (KiBar.instance != null && KiBar.instance.gameObject.activeInHierarchy)
 			Console.WriteLine("ki bar: marker " + Show(KiBar.instance.movingPart.transform.position.x)

@@ -168,10 +168,8 @@ public class JobTests : Play
 	public void J8_RightTapsInOrderDefendTheHeroFromTheSpecial()
 	{
 		Fight(1);
-		Game.mode = GameController.MODE_DEF;
-		Game.NextRound();
+		DefendRound();
 		Assert.Equal("Counter", Enemy.animator.currentState);
-		Until(() => Game.movelist.activeSelf);
 		Assert.True(MoveListController.instance.bossCounter.activeSelf);
 		TapArrows();
 		Assert.Equal("SuccessText", Result());

@@ -88,6 +88,16 @@ public abstract class Play : IDisposable
 		Until(() => KiBar.instance.canClick);
 	}
 
+	/// <summary>
+	/// Starts a defend round, as an enemy's counter does, until its arrows show.
+	/// </summary>
+	protected static void DefendRound()
+	{
+		Game.mode = GameController.MODE_DEF;
+		Game.NextRound();
+		Until(() => Game.movelist.activeSelf);
+	}
+
 	protected static bool MarkerOnTarget()
 	{
 		Bounds marker = KiBar.instance.movingPart.GetComponent<BoxCollider2D>().bounds;

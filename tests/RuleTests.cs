@@ -59,9 +59,7 @@ public class RuleTests : Play
 	public void WrongArrowEndsTheDefendRoundAtOnceAndACentreTapIsIgnored()
 	{
 		Fight(1);
-		Game.mode = GameController.MODE_DEF;
-		Game.NextRound();
-		Until(() => Game.movelist.activeSelf);
+		DefendRound();
 		MoveListController list = MoveListController.instance;
 		Run("tap 640 360");
 		Assert.Equal(0, list.currentStep);
@@ -78,9 +76,7 @@ public class RuleTests : Play
 	public void CountdownRunsOutAsAFailureAndSpeedsUpNextRound()
 	{
 		Fight(1);
-		Game.mode = GameController.MODE_DEF;
-		Game.NextRound();
-		Until(() => Game.movelist.activeSelf);
+		DefendRound();
 		DefendCounter counter = MoveListController.instance.bossCounter.GetComponent<DefendCounter>();
 		Assert.Equal(0.2f, counter.speed);
 		Run("wait 4.9");
@@ -90,9 +86,7 @@ public class RuleTests : Play
 		Assert.Equal("FailText", Result());
 
 		Until(() => Game.kibar.activeSelf);
-		Game.mode = GameController.MODE_DEF;
-		Game.NextRound();
-		Until(() => Game.movelist.activeSelf);
+		DefendRound();
 		Assert.Equal(0.3f, counter.speed);
 	}
 

@@ -97,9 +97,8 @@ namespace UnityEngine
 			SceneBuilder(index);
 			suspend--;
 			foreach (GameObject g in objects.ToArray())
-				if (g.inScene && g.activeInHierarchy)
-					foreach (Component c in g.components.ToArray())
-						Enable(c);
+				if (g.transform.parent == null && g.activeSelf)
+					HierarchyChanged(g, true);
 			ProcessDestroys();
 		}
 
