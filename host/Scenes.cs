@@ -71,8 +71,8 @@ public static class Scenes
 	static void Fight()
 	{
 		GameObject info = Panel(Make("InfoGroup"));
-		Text score = Label("ScoreText", info, "0");
-		Text coins = Label("CoinText", info, "0");
+		Text score = Label("ScoreText", info, "");
+		Text coins = Label("CoinText", info, "");
 		GameObject pause = Panel(Make("PausePanel", active: false));
 		GameObject gameover = Panel(Make("GameoverPanel", active: false));
 		GameObject kibar = Panel(KiBar());
@@ -92,7 +92,7 @@ public static class Scenes
 			c.movelist = movelist;
 		});
 
-		GameObject background = Make("Background");
+		GameObject background = Panel(Make("Background"));
 		Sprite(background);
 		Add<BackgroundScript>(background, b =>
 		{
@@ -219,12 +219,19 @@ public static class Scenes
 		return hero;
 	}
 
+	/// <summary>
+	/// The burst shows the hero's own glow (a scene object, not a copy) and fires in slow motion.
+	/// </summary>
 	static GameObject Fighter()
 	{
-		return Hero("Fighter", new[] { "Blast", "Beam", "Burst" }, new[] { EnergyBall(), Beam(), ExplosionBall() },
+		GameObject hero = Hero("Fighter", new[] { "Blast", "Beam", "Burst" }, new[] { EnergyBall(), Beam(), ExplosionBall() },
 			"Blast: 0 ChargeSound, 0.3 SumonDestroyableObject 0, 0.3 ThrowSound, 0.6 ReturnIdleAfterUseSkill",
 			"Beam: 0 MakeBasicBeamCharge, 0.4 SumonDestroyableObject 1, 0.4 BeamSound, 1.6 ReturnIdleAfterUseSkill",
-			"Burst: 0 MakeAuraSound, 0.3 SumonDestroyableObject 2, 0.3 MakeSkillFire, 0.8 ReturnIdleAfterUseSkill");
+			"Burst: 0 MakeAuraSound, 0 SumonObject 3, 0.2 SlowTimeScale, 0.3 SumonDestroyableObject 2, 0.3 MakeSkillFire, 0.4 NormalTimeScale, 0.8 ReturnIdleAfterUseSkill");
+		SkillHelper helper = hero.GetComponent<SkillHelper>();
+		helper.objects = helper.objects.Append(Shown<MyGameObject>("Glow", hero, -3, "Show: 0.5 Hide")).ToArray();
+		helper.transforms = helper.transforms.Append(helper.transforms[0]).ToArray();
+		return hero;
 	}
 
 	static GameObject Bomber()
@@ -270,7 +277,7 @@ public static class Scenes
 	static GameObject Brawler()
 	{
 		GameObject hero = Hero("Brawler", new[] { "Dash", "Stretch", "Split" }, new[] { Leg(), BodyPart() },
-			"Dash: 0 MakePowerUp, 0.2 EnableFastMove",
+			"Dash: 0 MakePowerUp, 0.2 AttackSound, 0.2 EnableFastMove",
 			"Stretch: 0.1 SumonDestroyableObject 0, 1 ReturnIdleAfterUseSkill",
 			"Split: 0.1 SumonDestroyableObject 1, 0.1 AutoReturnAfterMultiSkill",
 			"SplitEnd: 0.2 ReturnIdleAfterUseSkill");
@@ -350,12 +357,10 @@ public static class Scenes
 			e.rayLength = 3;
 			e.canDefend = true;
 			e.percentCounter = 0.5f;
-		}, "Defend: 0 ShowExtraEffect");
-		GameObject barrier = Make("AndroidBarier", android, 3.5f, -2, active: false);
-		Sprite(barrier);
-		barrier.AddComponent<AndroidBarier>();
-		Anim(barrier, "Show", "Show: 1.5 Hide");
-		android.GetComponent<SkillHelper>().extraEffect = barrier;
+		}, "Defend: 0 ShowExtraEffect",
+			"Special: 0 ShowExtraEffect2, 0 LightingSound, 0.3 SumonDestroyableObject 0, 0.3 MakeScatterBeam, 0.6 ReturnIdleAfterUseSkill");
+		android.GetComponent<SkillHelper>().extraEffect = Shown<AndroidBarier>("AndroidBarier", android, 3.5f, "Show: 1.5 Hide");
+		android.GetComponent<SkillHelper>().extraEffect2 = Shown<MyGameObject>("Lightning", android, 3, "Show: 0.6 Hide");
 
 		GameObject teleporter = Enemy<TeleportEnemy>("TeleportEnemy", new[] { "Shoot" }, e =>
 		{
@@ -516,6 +521,18 @@ public static class Scenes
 		Sprite(effect);
 		effect.AddComponent<MyGameObject>();
 		Anim(effect, "Play", "Play: 0.5 Remove");
+		return effect;
+	}
+
+	/// <summary>
+	/// A hidden child effect that its own clip hides again once shown.
+	/// </summary>
+	static GameObject Shown<T>(string name, GameObject owner, float x, string clip) where T : MyGameObject
+	{
+		GameObject effect = Make(name, owner, x, -2, active: false);
+		Sprite(effect);
+		effect.AddComponent<T>();
+		Anim(effect, "Show", clip);
 		return effect;
 	}
 

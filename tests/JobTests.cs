@@ -293,14 +293,45 @@ public class JobTests : Play
 	[Fact]
 	public void J15_SoundEffectHelperPlaysEachOfSoundManagersSounds()
 	{
+		string[] events =
+		{
+			"ExplosionSound explosionSound",
+			"SmallBlastSound smallBlastSound",
+			"MissSound missSound",
+			"AttackSound attackSound1",
+			"DiaBaySound diaBaySound",
+			"ThrowSound throwSound",
+			"ChargeSound chargeSound",
+			"ChargeSound2 chargeSound2",
+			"ChargeSound3 chargeSound3",
+			"BeamSound beamSound",
+			"KrilinMultiBlastSound krilinMultiBlastSound",
+			"TeleportSound teleportSound",
+			"LightingSound ligntingSound",
+			"MakeAuraSound auraSound",
+			"MakeBasicBeamCharge basicBeamChargeSound",
+			"MakeBigbangFire bigbangFireSound",
+			"MakeSkillFire skillFireSound",
+			"MakeDeathFall deathFallSound",
+			"MakeDiscSkill discSkillSound",
+			"MakeKiExplosion kiExplosionSound",
+			"MakeLigntingCharge ligntingChargeSound",
+			"MakeMassCharge massChargeSound",
+			"MakePowerUp powerUpSound",
+			"MakeAxit axitSound",
+			"MakeSbcFire sbcFireSound",
+			"MakeScatterBeam scatterBeamSound",
+			"MakeSenzu senzuSound",
+			"MakeTelekinesisFire telekinesisFireSound"
+		};
 		Run("scene 1", "wait 0.1");
-		int before = Printed.Length;
-		MethodInfo[] events = typeof(SoundEffectHelper).GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-		foreach (MethodInfo e in events)
-			Hero.gameObject.SendMessage(e.Name);
-		string[] sounds = Printed.Substring(before).Split('\n').Select(line => line.Trim()).Where(line => line.StartsWith("[sound] ")).ToArray();
-		Assert.Equal(events.Length, sounds.Length);
-		Assert.Equal(events.Length, sounds.Distinct().Count());
-		Assert.DoesNotContain("[sound] none", sounds);
+		Assert.Equal(events.Length, typeof(SoundEffectHelper).GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Length);
+		foreach (string e in events)
+		{
+			string[] pair = e.Split(' ');
+			int before = Printed.Length;
+			Hero.gameObject.SendMessage(pair[0]);
+			Assert.Equal("[sound] " + pair[1], Printed.Substring(before).Trim());
+		}
 	}
 }

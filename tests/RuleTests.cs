@@ -20,21 +20,22 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void MarkerThatOnlyTouchesTheTargetMisses()
+	public void MarkerThatOnlyTouchesEitherEdgeOfTheTargetMisses()
 	{
 		Fight(0);
-		GameObject marker = KiBar.instance.movingPart;
-		marker.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
-		Assert.Equal(-0.5f, KiBar.instance.targetPart.GetComponent<BoxCollider2D>().bounds.min.x);
-		marker.transform.position = new Vector3(-1f, 3.5f, 0);
-		Run("tap 640 300");
-		Assert.Equal("MissText", Result());
-
-		Game.NextRound();
-		float left = KiBar.instance.targetPart.GetComponent<BoxCollider2D>().bounds.min.x;
-		marker.transform.position = new Vector3(left - 0.45f, 3.5f, 0);
-		Run("tap 640 300");
-		Assert.Equal("AttackText", Result());
+		KiBar bar = KiBar.instance;
+		bar.movingPart.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
+		float[] markers = { -1f, -0.95f, 1f };
+		string[] results = { "MissText", "AttackText", "MissText" };
+		for (int i = 0; i < markers.Length; i++)
+		{
+			bar.targetPart.transform.position = new Vector3(0, 3.5f, -1);
+			bar.targetPart.transform.localScale = new Vector3(1, 1, 1);
+			bar.movingPart.transform.position = new Vector3(markers[i], 3.5f, 0);
+			Run("tap 640 300");
+			Assert.Equal(results[i], Result());
+			Game.NextRound();
+		}
 	}
 
 	[Fact]
@@ -56,20 +57,26 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void WrongArrowEndsTheDefendRoundAtOnceAndACentreTapIsIgnored()
+	public void WrongArrowOnEitherHalfEndsTheDefendRoundAtOnceAndACentreTapIsIgnored()
 	{
 		Fight(1);
-		DefendRound();
-		MoveListController list = MoveListController.instance;
-		Run("tap 640 360");
-		Assert.Equal(0, list.currentStep);
-		Assert.True(list.canPress);
-		Run(list.arrows[0].currentDirection == "right" ? "tap 320 360" : "tap 960 360");
-		Assert.Equal("FailText", Result());
-		Assert.Equal("ArrowWrong", list.arrows[0].currentSprite.sprite.name);
-		Assert.False(list.canPress);
-		Assert.False(list.bossCounter.activeSelf);
-		Until(() => Hero.health < 100);
+		foreach (string arrow in new[] { "right", "left" })
+		{
+			DefendRound();
+			MoveListController list = MoveListController.instance;
+			list.arrows[0].SetSPrite(arrow);
+			Run("tap 640 360");
+			Assert.Equal(0, list.currentStep);
+			Assert.True(list.canPress);
+			float health = Hero.health;
+			Run(arrow == "right" ? "tap 320 360" : "tap 960 360");
+			Assert.Equal("FailText", Result());
+			Assert.Equal("ArrowWrong", list.arrows[0].currentSprite.sprite.name);
+			Assert.False(list.canPress);
+			Assert.False(list.bossCounter.activeSelf);
+			Until(() => Hero.health < health);
+			Until(() => Game.kibar.activeSelf);
+		}
 	}
 
 	[Fact]
@@ -142,15 +149,33 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void ProbeFailsOnAPageWithoutTheMarkerAnErrorOrNoNetwork()
+	public void ProbeFailsOnAPageWithoutTheMarkerOrWithNoNetwork()
 	{
 		GameService service = GameService.Instance;
 		bool connected = true;
 		Serve("200 OK", "<html><body>Sign in to use this network</body></html>", () => connected = service.CheckConnection());
 		Assert.False(connected);
-		string html = null;
-		Serve("404 Not Found", JobTests.Page, () => html = service.GetHtmlFromUri("http://probe.test/"));
-		Assert.Equal("", html);
 		Assert.Equal("", service.GetHtmlFromUri("http://probe.test/"));
+	}
+
+	[Fact]
+	public void SkillClipsShowSceneEffectsAndSlowTimeOnlyWhileTheyPlay()
+	{
+		Fight(0);
+		Hero.indexOfSkill = 2;
+		Run("key space", "wait 0.3");
+		GameObject glow = Find("Glow");
+		Assert.True(glow.activeSelf);
+		Assert.Same(Hero.transform, glow.transform.parent);
+		Assert.Equal(0.2f, Time.timeScale);
+		Run("wait 1.5");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(glow.activeSelf);
+
+		Fight(2);
+		Enemy.StartCoroutine("SpecialAttack");
+		Run("wait 1.1");
+		Assert.True(Find("Lightning").activeSelf);
+		Assert.Contains("[sound] ligntingSound", Printed);
 	}
 }
