@@ -115,6 +115,6 @@ public static class Commands
 				+ ", step " + MoveListController.instance.currentStep
 				+ ", counter " + Show(MoveListController.instance.bossCounter.GetComponent<DefendCounter>().progress));
 		Console.WriteLine("shown: " + string.Join(", ", Scenes.panels.Where(p => p.activeInHierarchy)
-			.Select(p => p.GetComponent<SpriteRenderer>() != null ? p.name + " (" + p.GetComponent<SpriteRenderer>().sprite.name + ")" : p.name)));
+			.Select(p => p.GetComponent<SpriteRenderer>() is SpriteRenderer sprite ? p.name + " (" + sprite.sprite.name + ")" : p.name)));
 	}
 }
