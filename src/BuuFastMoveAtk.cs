@@ -32,7 +32,8 @@ public class BuuFastMoveAtk : MonoBehaviour {
 			if (hits.Length > 0) {
 				foreach (RaycastHit2D hit in hits)
 				{
-					if (hit.collider.tag == "Enemy") {
+					// Only the dash forward hits: backing off, the ray may still touch the enemy.
+					if (hit.collider.tag == "Enemy" && movingSpeed > 0) {
 						// Do some damage.
 						hit.collider.gameObject.SendMessage("GetDamage", atkDamage);
 						// Spawning effect;

@@ -98,6 +98,20 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void FastDashHitsOnceThoughItsRayStillTouchesTheEnemyAsItBacksOff()
+	{
+		Run("set currentPlayer 2");
+		Fight(0);
+		Hero.GetComponent<BuuFastMoveAtk>().fastMoveSpeed = 20;
+		int round = KiBar.instance.currentRound;
+		Run("key space");
+		Until(() => KiBar.instance.currentRound != round);
+		Run("wait 1");
+		Assert.Equal(40, Enemy.health);
+		Assert.Equal(round + 1, KiBar.instance.currentRound);
+	}
+
+	[Fact]
 	public void DefendingHeroTakesNoDamageAndASecondLethalHitDoesNotDieTwice()
 	{
 		Fight(0);
