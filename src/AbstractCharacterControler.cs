@@ -15,6 +15,7 @@ public class AbstractCharacterControler : MyGameObject
 	 // Use this for initialization
 	protected void Start () 
 	{
+		base.Start();
 		animator = GetComponent<Animator>();
 		rig2d = GetComponent<Rigidbody2D>();
 	}

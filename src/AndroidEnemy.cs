@@ -29,6 +29,7 @@ public class AndroidEnemy : EnemyControler {
 					if(hit.collider.gameObject.tag == "Skill" )
 					{
 						Defend();
+						break;
 					}
 				}
 			}

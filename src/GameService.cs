@@ -21,6 +21,7 @@ public class GameService : BaseIOSFeaturePreview {
 		} else if (this != Instance)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		UM_GameServiceManager.OnPlayerConnected+= OnPlayerConnected;
 	}

@@ -120,7 +120,8 @@ public class KiBar : MonoBehaviour
 
 	void SwitchType()
 	{
-		currentRound = 0;
+		// The round that switches is the new type's first.
+		currentRound = 1;
 		// Gives types 1 to 5. Type 3 lasts 1 or 2 rounds, and the others last 3 to 5.
 		currentType = Random.Range (1, 6);
 

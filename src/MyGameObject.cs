@@ -8,7 +8,7 @@ public class MyGameObject : MonoBehaviour
 
 	Sprite startSprite;
 	// Use this for initialization
-	void Start ()
+	protected void Start ()
 	{
 		startSprite = GetComponent<SpriteRenderer> ().sprite;
 	}

@@ -8,6 +8,7 @@ public class ResultText : MyGameObject
 
 	void Start ()
 	{
+		base.Start();
 		sprite = GetComponent<SpriteRenderer> ();
 	}
 

@@ -20,6 +20,7 @@ public class Saibaimen : MyGameObject
 	// Use this for initialization
 	void Start () 
 	{
+		base.Start();
 	
 		targetPoint = new Vector2(PlayerControler.instance.transform.position.x, PlayerControler.instance.transform.position.y + deltaYPosition);
 	}

@@ -64,7 +64,7 @@ public class JobTests : Play
 			Assert.Contains(bar.targetPart.transform.localScale.x, new[] { 1f, 0.7f });
 		}
 		Game.NextRound();
-		Assert.Equal(0, bar.currentRound);
+		Assert.Equal(1, bar.currentRound);
 
 		MovingPart marker = bar.movingPart.GetComponent<MovingPart>();
 		Until(() => marker.moveSpeed < 0);
