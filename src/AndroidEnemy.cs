@@ -73,7 +73,7 @@ public class AndroidEnemy : EnemyControler {
 
 			if(Random.value < percentCounter)
 			{
-				GameController.Instance.mode = 2 ;
+				GameController.Instance.mode = GameController.MODE_DEF;
 			}
 
 			ResultTextControler.instance.ShowInfoText(TypeText.TYPE_DEFEND);

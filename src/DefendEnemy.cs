@@ -35,8 +35,8 @@ public class DefendEnemy : EnemyControler {
 		{
 			if(Random.value < percentCounter)
 			{
-				// Mode 2 is only set when the block leaves the enemy alive.
-				GameController.Instance.mode = 2 ;
+				// Defend mode is only set when the block leaves the enemy alive.
+				GameController.Instance.mode = GameController.MODE_DEF;
 			}
 			ResultTextControler.instance.ShowInfoText(TypeText.TYPE_DEFEND);
 			animator.Play("Defend");

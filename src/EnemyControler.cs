@@ -138,7 +138,7 @@ public class EnemyControler : AbstractCharacterControler
 			hasDie = true;
 
 			canGetHit = false;
-			GameController.Instance.mode = 1;
+			GameController.Instance.mode = GameController.MODE_ATK;
 			
 			DropCoin();
 
@@ -164,7 +164,7 @@ public class EnemyControler : AbstractCharacterControler
 		animator.Play("Idle");
 
 		yield return new WaitForSeconds(delayBeforeNextRound);
-		GameController.Instance.mode = 1;
+		GameController.Instance.mode = GameController.MODE_ATK;
 		GameController.Instance.NextRound();
 	}
 

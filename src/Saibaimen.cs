@@ -74,7 +74,7 @@ public class Saibaimen : MyGameObject
 		SoundManager.Instance.MakeMiniExplosionSound();
 
 		// set round
-		GameController.Instance.mode = 1;
+		GameController.Instance.mode = GameController.MODE_ATK;
 		GameController.Instance.NextRound();
 		Spawner.instance.GenEnemy1();
 		Remove();

@@ -17,7 +17,7 @@ public class TeleportEnemy : EnemyControler {
 			ResultTextControler.instance.ShowInfoText(TypeText.TYPE_DEFEND);
 			if(Random.value < percentCounter)
 			{
-				GameController.Instance.mode = 2 ;
+				GameController.Instance.mode = GameController.MODE_DEF;
 			}
 
 			SoundManager.Instance.TeleportSound();
