@@ -92,16 +92,16 @@ public class GameController : MonoBehaviour
                 gameoverPanel.SetActive(true);
 
                 gameover_score_txt.text = scoreText.text;
-                int hiscore2 = DataScript.Instance.GetHiScore();
+                int hiscore = DataScript.Instance.GetHiScore();
                 // Uses >= so an equal score is saved too. The coins from this run are added to the
                 // stored total.
-                if (score >= hiscore2)
+                if (score >= hiscore)
                 {
-                    hiscore2 = score;
-                    DataScript.Instance.SaveHiScore(hiscore2);
+                    hiscore = score;
+                    DataScript.Instance.SaveHiScore(hiscore);
                 }
 
-                gameover_hiscore_txt.text = hiscore2 + "";
+                gameover_hiscore_txt.text = hiscore + "";
                 DataScript.Instance.SaveCoin(coin);
 
                 // A time scale of 0 also freezes WaitForSeconds coroutines. Quit and Replay

@@ -4,7 +4,7 @@ public class ItemDrop : MonoBehaviour
 {
 	public float moveSpeed;
 
-	Vector3 targetPoin;
+	Vector3 targetPoint;
 
 	void Start ()
 	{
@@ -12,7 +12,7 @@ public class ItemDrop : MonoBehaviour
 		// reaches the top just as it is destroyed.
 		Destroy (gameObject, 0.5f);
 
-		targetPoin = new Vector3 (transform.position.x,
+		targetPoint = new Vector3 (transform.position.x,
 	                         transform.position.y + 2,
 	                         transform.position.z);
 	}
@@ -20,7 +20,7 @@ public class ItemDrop : MonoBehaviour
 	void Update ()
 	{
 		transform.position = Vector3.MoveTowards (transform.position
-	                                     , targetPoin
+	                                     , targetPoint
 	                                     , Time.deltaTime * moveSpeed);
 	}
 }

@@ -115,7 +115,7 @@ public class KiBar : MonoBehaviour
 
 		// This also advances the round counter, so ResetKiBar is what moves play to the next
 		// round.
-		SetcurrentcurrentSpeedAndTargetWidth ();
+		SetCurrentSpeedAndTargetWidth ();
 	}
 
 	void SwitchType()
@@ -162,7 +162,7 @@ public class KiBar : MonoBehaviour
 
 	}
 
-	void SetcurrentcurrentSpeedAndTargetWidth()
+	void SetCurrentSpeedAndTargetWidth()
 	{
 		int speed_inType5 = 0;
 
@@ -251,7 +251,7 @@ public class KiBar : MonoBehaviour
 		canClick = true;
 		movingPart.GetComponent<MovingPart>().enabled = true;
 
-		SetcurrentcurrentSpeedAndTargetWidth ();
+		SetCurrentSpeedAndTargetWidth ();
 	}
 
 	/// <summary>

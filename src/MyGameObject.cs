@@ -37,15 +37,15 @@ public class MyGameObject : MonoBehaviour
 
 	public Vector2 GetVectorDirection ()
 	{
-		Vector2 top;
+		Vector2 direction;
 		// This reads the y component of the rotation quaternion, not an Euler angle. It is 0 when
 		// there is no turn about y (face +x), and 1 when the object is turned 180° about y (face
 		// -x).
 		if (transform.rotation.y == 0f) {
-			top = new Vector2 (1, 0);
+			direction = new Vector2 (1, 0);
 		} else
-			top = new Vector2 (-1, 0);
-		return top;
+			direction = new Vector2 (-1, 0);
+		return direction;
 	}
 
 	public virtual int GetIntDirection ()
