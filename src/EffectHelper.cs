@@ -13,29 +13,27 @@ public class EffectHelper : SkillHelper
 
 	public void GenExplosionEffect(int i, bool isSkillOfEnemy)
 	{
-		GameObject newExplosion;
-
 		//neu skill cua may thi no xuat hien ben phai cua no
 		if (isSkillOfEnemy) {
 			Vector2 newPosition = new Vector2 (PlayerControler.instance.transform.position.x,
 		                                  transforms [1].position.y);
-			newExplosion = Instantiate (objects [i], 
+			Instantiate (objects [i], 
 			                                newPosition, 
-			                                transforms [1].rotation)as GameObject;
+			                                transforms [1].rotation);
 		}
 		//neu skill cua nguoi choi thi no xuat hien ben trai cua may
 		else {
 			Vector2 newPosition = new Vector2 (EnemyControler.instance.transform.position.x,
 		                                  transforms [0].position.y);
-			newExplosion = Instantiate (objects [i], 
+			Instantiate (objects [i], 
 			                                newPosition, 
-			                                EnemyControler.instance.transform.rotation)as GameObject;
+			                                EnemyControler.instance.transform.rotation);
 		}
 	}
 
 	public void GenExplosionEffect(int type, Transform transformEffect)
 	{
 		// Spawns a copy of objects[type] at the given transform.
-		GameObject newExplosion = Instantiate (objects [type], transformEffect.position, transformEffect.rotation) as GameObject;
+		Instantiate (objects [type], transformEffect.position, transformEffect.rotation);
 	}
 }

@@ -81,7 +81,6 @@ public class GameController : MonoBehaviour
     {
         Debug.Log("Gamestate change from " + GSM.lastGameState + " to " + GSM.gameState);
 
-        GameState last = GSM.lastGameState;
         GameState current = GSM.gameState;
 
         switch(current)

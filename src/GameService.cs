@@ -58,7 +58,7 @@ public class GameService : BaseIOSFeaturePreview {
 		{
 			
 		}
-		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(leaderBoardId, (long)DataScript.Instance.GetHiScore());
+		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(leaderBoardId, DataScript.Instance.GetHiScore());
 	}
 
 	void OnPlayerConnected() {

@@ -164,8 +164,6 @@ public class KiBar : MonoBehaviour
 
 	void SetCurrentSpeedAndTargetWidth()
 	{
-		int speed_inType5 = 0;
-
 		// Incremented before the check, so a type serves maxRound rounds before SwitchType runs.
 		currentRound ++;
 		if(currentRound > maxRound)
@@ -227,8 +225,7 @@ public class KiBar : MonoBehaviour
 			targetPart.transform.localScale = new Vector2 ( fWidth , targetPart.transform.localScale.y);
 
 
-			speed_inType5 = Random.Range(3,6);
-			currentSpeed = speed_inType5;
+			currentSpeed = Random.Range(3,6);
 			break;
 		}
 

@@ -10,7 +10,7 @@ public class PicolloMultiBomb : MonoBehaviour {
 	public float timescale;
 
 	public void SumonMiniBomb() {
-		GameObject newMiniBomb = (GameObject.Instantiate(miniBomb, miniBombTransform.position, miniBombTransform.rotation) as GameObject);
+		GameObject.Instantiate(miniBomb, miniBombTransform.position, miniBombTransform.rotation);
 		SoundManager.Instance.SmallBlastSound();
 	}
 

@@ -23,14 +23,13 @@ public class SkillHelper : MonoBehaviour
 
 	public void SumonDestroyableObject(int i)
 	{
-		GameObject temp = Instantiate (objects [i], transforms [i].position, transforms [i].rotation) as GameObject;
+		Instantiate (objects [i], transforms [i].position, transforms [i].rotation);
 	}
 
 	public void GenCoin(Vector3 position)
 	{
 		// Keeps the given x and z but always places the coin at y -0.7.
-		Vector3 position1 = new Vector3 (position.x, -0.7f, position.z);
-		GameObject coin = (GameObject) Instantiate(coinItem, position1, Quaternion.identity);
+		Instantiate(coinItem, new Vector3 (position.x, -0.7f, position.z), Quaternion.identity);
 	}
 
 	public void ShowExtraEffect()
