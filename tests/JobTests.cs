@@ -6,14 +6,14 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test for each job of the design, J1 to J15, played through the host's scenes.
+/// One test for each job of the game, played through the host's scenes.
 /// </summary>
 public class JobTests : Play
 {
 	public const string Page = "<html itemscope itemtype=\"http://schema.org/WebPage\"><head><title>Search</title></head></html>";
 
 	[Fact]
-	public void J1_FightStartsWithSavedHeroRandomEnemyAndMovingMarker()
+	public void FightStartsWithSavedHeroRandomEnemyAndMovingMarker()
 	{
 		Run("set currentPlayer 2", "scene 1");
 		Assert.Equal(GameState.Playing, Game.GSM.gameState);
@@ -29,7 +29,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J2_TapOnTargetAttacksAndMissLetsTheEnemyAttack()
+	public void TapOnTargetAttacksAndMissLetsTheEnemyAttack()
 	{
 		Fight(0);
 		Until(MarkerOnTarget);
@@ -50,7 +50,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J3_EachRoundResetsTheBarAndTheTypeChangesAfterMaxRound()
+	public void EachRoundResetsTheBarAndTheTypeChangesAfterMaxRound()
 	{
 		Fight(0);
 		KiBar bar = KiBar.instance;
@@ -83,7 +83,7 @@ public class JobTests : Play
 	[InlineData(2, 0)]
 	[InlineData(2, 1)]
 	[InlineData(2, 2)]
-	public void J4_EachHeroSkillHurtsTheEnemyThenTheNextRoundStarts(int hero, int skill)
+	public void EachHeroSkillHurtsTheEnemyThenTheNextRoundStarts(int hero, int skill)
 	{
 		Run("set currentPlayer " + hero);
 		Fight(0);
@@ -100,7 +100,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J5_EnemyDeathDropsCoinsKnocksBackAndBringsTheNextEnemy()
+	public void EnemyDeathDropsCoinsKnocksBackAndBringsTheNextEnemy()
 	{
 		Fight(0);
 		EnemyControler first = Enemy;
@@ -126,7 +126,7 @@ public class JobTests : Play
 	[InlineData(1)]
 	[InlineData(2)]
 	[InlineData(3)]
-	public void J6_EnemyDefendsThenADefendRoundStarts(int enemy)
+	public void EnemyDefendsThenADefendRoundStarts(int enemy)
 	{
 		Fight(enemy);
 		if (Enemy is DefendEnemy blocker)
@@ -153,7 +153,7 @@ public class JobTests : Play
 	[InlineData(0)]
 	[InlineData(1)]
 	[InlineData(2)]
-	public void J7_EnemySkillGrabOrAcidHurtsTheHero(int skill)
+	public void EnemySkillGrabOrAcidHurtsTheHero(int skill)
 	{
 		Fight(0);
 		Enemy.indexOfSkill = skill;
@@ -165,7 +165,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J8_RightTapsInOrderDefendTheHeroFromTheSpecial()
+	public void RightTapsInOrderDefendTheHeroFromTheSpecial()
 	{
 		Fight(1);
 		DefendRound();
@@ -181,7 +181,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J9_HeroDeathEndsTheGameAndSavesBestAndCoins()
+	public void HeroDeathEndsTheGameAndSavesBestAndCoins()
 	{
 		Run("set Coin 40");
 		Fight(1);
@@ -203,7 +203,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J10_PauseResumeReplayAndQuit()
+	public void PauseResumeReplayAndQuit()
 	{
 		Fight(0);
 		Run("key escape");
@@ -230,7 +230,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J11_ShareAndRateOpenTheStorePage()
+	public void ShareAndRateOpenTheStorePage()
 	{
 		Run("scene 1", "click GameController Share", "click GameController Rate");
 		Assert.Contains("[share] https://play.google.com/store/apps/details?id=com.example.tapfighter", Printed);
@@ -239,7 +239,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J12_TutorialPagesWrapAndBackOrEscapeReturnToTheMenuWithTheBanner()
+	public void TutorialPagesWrapAndBackOrEscapeReturnToTheMenuWithTheBanner()
 	{
 		Run("scene 2", "wait 0.1");
 		Text title = Find("Title").GetComponent<Text>();
@@ -259,7 +259,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J13_LeaderboardOpensWithANetworkElseThePopupShows()
+	public void LeaderboardOpensWithANetworkElseThePopupShows()
 	{
 		Run("set HiScore 9");
 		Serve("200 OK", Page, () => Run("click GameService ManualConnect"));
@@ -273,7 +273,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J14_BestCoinsAndHeroSurviveARestart()
+	public void BestCoinsAndHeroSurviveARestart()
 	{
 		Run("set currentPlayer 1", "scene 1", "wait 0.1");
 		Game.IncreaseScore();
@@ -291,7 +291,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J15_SoundEffectHelperPlaysEachOfSoundManagersSounds()
+	public void SoundEffectHelperPlaysEachOfSoundManagersSounds()
 	{
 		string[] events =
 		{
