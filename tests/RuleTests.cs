@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and error paths the jobs rest on.
+/// The rules and error paths that the game rests on.
 /// </summary>
 public class RuleTests : Play
 {
